@@ -177,12 +177,12 @@ namespace UnityEngine {
 		// Round colliders that overlap now and did not the step before, one of them with a body.
 		static void Touch() {
 			var now = new HashSet<(GameObject, GameObject)>();
-			var round = live.Where(g => g.GetComponent<CircleCollider2D>() != null).ToList();
+			var round = live.Select(g => g.GetComponent<CircleCollider2D>()).Where(c => c != null).ToList();
 			for(int i = 0; i < round.Count; i++)
 				for(int j = i + 1; j < round.Count; j++) {
-					GameObject a = round[i], b = round[j];
+					GameObject a = round[i].gameObject, b = round[j].gameObject;
 					var apart = a.transform.position - b.transform.position;
-					var reach = a.GetComponent<CircleCollider2D>().radius + b.GetComponent<CircleCollider2D>().radius;
+					var reach = round[i].radius + round[j].radius;
 					if(a.rigidbody2D == null && b.rigidbody2D == null || apart.x * apart.x + apart.y * apart.y >= reach * reach) continue;
 					now.Add((a, b));
 					if(touching.Contains((a, b))) continue;
