@@ -106,9 +106,14 @@ public static class Program {
 			float seconds = 0;
 			if(words.Count > 0 && float.TryParse(words[^1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
 				words.RemoveAt(words.Count - 1);
-			for(int frame = Math.Max(1, (int)Math.Round(seconds / Time.deltaTime)); frame > 0; frame--)
-				Engine.Frame(null, words.ToArray());
+			Hold(seconds, words.ToArray());
 		}
+	}
+
+	// Runs frames with these keys held for that many seconds, at least one frame.
+	public static void Hold(float seconds, params string[] keys) {
+		for(int frame = Math.Max(1, (int)Math.Round(seconds / Time.deltaTime)); frame > 0; frame--)
+			Engine.Frame(null, keys);
 	}
 
 	static void Show() {

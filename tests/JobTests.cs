@@ -16,10 +16,6 @@ public class JobTests {
 	GameObject zombiePrefab => GameObject.Find("Zspawn").GetComponent<Zspawn>().zombie;
 	string box => Engine.gui.First(text => text.StartsWith("health"));
 
-	static void Run(float seconds, params string[] keys) {
-		for(int frame = (int)Math.Round(seconds / Time.deltaTime); frame > 0; frame--) Engine.Frame(null, keys);
-	}
-
 	static GameObject[] All(string name) => Engine.Live.Where(live => live.name == name).ToArray();
 
 	static void Spawn(GameObject prefab, int count, Vector3 at) {
@@ -55,7 +51,7 @@ public class JobTests {
 		Game();
 		foreach(var (key, direction, x, y) in new[] { ("w", 4, 0, 1), ("d", 2, 1, 0), ("s", 0, 0, -1), ("a", 6, -1, 0) }) {
 			var from = player.transform.position;
-			Run(1, key);
+			Program.Hold(1, key);
 			var moved = player.transform.position - from;
 			Assert.InRange(moved.x * x + moved.y * y, 1, 4);
 			Assert.Equal(direction, anim.GetFloat("Direction"));
@@ -84,7 +80,7 @@ public class JobTests {
 	[Fact]
 	public void SpaceFiresFromShootlocTheWayThePlayerLastFaced() {
 		Game();
-		Run(0.5f, "d");
+		Program.Hold(0.5f, "d");
 		Engine.Frame(null, "space");
 		var bullet = GameObject.Find("Bullet(Clone)");
 		Assert.Contains("(sound) gunshot", output.ToString());
@@ -112,16 +108,16 @@ public class JobTests {
 		Assert.Equal("health: 100\nAmmo: 0", box);
 		Engine.Frame(null, "space");
 		Assert.Equal(12, All("Bullet(Clone)").Length);
-		Run(1.9f);
+		Program.Hold(1.9f);
 		Assert.DoesNotContain("(sound) reload", output.ToString());
-		Run(0.2f);
+		Program.Hold(0.2f);
 		Assert.Contains("(sound) reload", output.ToString());
 		Assert.Equal("health: 100\nAmmo: 12", box);
 		Engine.Frame(null, "space");
 		Engine.Frame(null, "r");
 		Engine.Frame(null, "space");
 		Assert.Equal("health: 100\nAmmo: 11", box);
-		Run(2.1f);
+		Program.Hold(2.1f);
 		Assert.Equal("health: 100\nAmmo: 12", box);
 	}
 
@@ -138,7 +134,7 @@ public class JobTests {
 		Assert.Equal("health: 95\nAmmo: 12", box);
 		MoveScript.score = 300;
 		Spawn(zombiePrefab, 19, player.transform.position);
-		Run(0.04f);
+		Program.Hold(0.04f);
 		Assert.Equal(2, Application.loadedLevel);
 		Assert.Equal(300, PlayerPrefs.GetInt("Score"));
 		Assert.Equal(0, MoveScript.score);
@@ -152,11 +148,11 @@ public class JobTests {
 		foreach(var (zombies, item, shown) in new[] { (11, items.HealthL, 95), (0, items.HealthS, 100), (2, items.HealthS, 100), (1, items.HealthL, 100) }) {
 			Spawn(zombiePrefab, zombies, origin);
 			Spawn(item, 1, origin);
-			Run(0.04f);
+			Program.Hold(0.04f);
 			Assert.Equal("health: " + shown + "\nAmmo: 12", box);
 		}
 		Spawn(items.ammo, 1, origin);
-		Run(0.04f);
+		Program.Hold(0.04f);
 		Assert.Equal("health: 100\nAmmo: 24", box);
 		Assert.DoesNotContain(Engine.Live, live => live.name.EndsWith("(Clone)") && !live.name.StartsWith("Zombie"));
 	}
@@ -168,11 +164,11 @@ public class JobTests {
 			Engine.Frame(null, keys.Split(' '));
 			Engine.Frame(null, "space");
 		}
-		Run(1);
+		Program.Hold(1);
 		Assert.Single(All("Bullet(Clone)"));
-		Run(2.8f);
+		Program.Hold(2.8f);
 		Assert.Single(All("Bullet(Clone)"));
-		Run(0.3f);
+		Program.Hold(0.3f);
 		Assert.Empty(All("Bullet(Clone)"));
 	}
 
@@ -193,7 +189,7 @@ public class JobTests {
 		Engine.Frame(null);
 		Assert.Equal(push, zombie.velocity.y * damp - before.Item1, 4);
 		Assert.True(push < 0);
-		Run(1);
+		Program.Hold(1);
 		Assert.Equal(0, zombie.velocity.x);
 		Assert.Equal(0, zombie.GetComponent<Animator>().GetFloat("Direction"));
 		Assert.Equal(3, chaser.GetComponent<Animator>().GetFloat("Direction"));
@@ -209,7 +205,7 @@ public class JobTests {
 		for(int hit = 0; hit < 5; hit++) {
 			Assert.NotNull(GameObject.Find("zombie"));
 			Spawn(bullet, 1, zombie.transform.position);
-			Run(0.04f);
+			Program.Hold(0.04f);
 			Assert.Empty(All("Bullet(Clone)"));
 			Assert.True(zombie.rigidbody2D.velocity.y > 0);
 		}
@@ -260,20 +256,20 @@ public class JobTests {
 		Remove("zombie", "Zspawn");
 		var spawners = All("PupSpawn");
 		string[] Items(GameObject spawner) => Engine.Live.Where(live => live.name.EndsWith("(Clone)") && live.transform.position.Equals(spawner.transform.position)).Select(live => live.name).ToArray();
-		Run(29.9f);
+		Program.Hold(29.9f);
 		Assert.Empty(Items(spawners[0]));
-		Run(15);
+		Program.Hold(15);
 		var item = Assert.Single(Items(spawners[0]));
 		Assert.Contains(item, new[] { "HealthLarge(Clone)", "AmmoUp(Clone)", "HealthSmall(Clone)" });
 		Assert.Single(Items(spawners[1]));
-		Run(45);
+		Program.Hold(45);
 		Assert.Single(Items(spawners[0]));
 		player.transform.position = spawners[0].transform.position - new Vector3(0, 2);
 		Engine.Frame(null);
 		player.transform.position = new Vector3(0, 0);
-		Run(29.9f);
+		Program.Hold(29.9f);
 		Assert.Single(Items(spawners[0]));
-		Run(15);
+		Program.Hold(15);
 		Assert.Equal(new[] { item, item }, Items(spawners[0]));
 		Assert.Single(Items(spawners[1]));
 	}
@@ -283,7 +279,7 @@ public class JobTests {
 		Game();
 		MoveScript.score = 700;
 		Spawn(zombiePrefab, 20, player.transform.position);
-		Run(0.06f);
+		Program.Hold(0.06f);
 		Assert.Contains("GAME OVER\n\nScore: 700", Engine.gui);
 		Engine.Frame("Play again?");
 		Assert.Equal(1, Application.loadedLevel);
