@@ -32,9 +32,9 @@ public class HealthScript : MonoBehaviour {
 			ammo--;
 		}
 	
-		// Damage comes only in steps of 5, and heals of 10 or 50 are capped at 100, so health
-		// lands exactly on 0.
-		if(health == 0)
+		// Several hits in one physics step can take health past 0, so anything at or below 0 ends
+		// the game.
+		if(health <= 0)
 		{
 			gameObject.GetComponent<MoveScript>();
 			// The score is saved before it is reset so the game-over scene (index 2) can show it.

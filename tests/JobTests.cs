@@ -133,7 +133,8 @@ public class JobTests {
 		Assert.True(player.rigidbody2D.velocity.x < -1);
 		Assert.Equal("health: 95\nAmmo: 12", box);
 		MoveScript.score = 300;
-		Spawn(zombiePrefab, 19, player.transform.position);
+		// Twenty hits in one physics step take 95 health past 0 to -5.
+		Spawn(zombiePrefab, 20, player.transform.position);
 		Program.Hold(0.04f);
 		Assert.Equal(2, Application.loadedLevel);
 		Assert.Equal(300, PlayerPrefs.GetInt("Score"));
