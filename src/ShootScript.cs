@@ -12,7 +12,6 @@ public class ShootScript : MonoBehaviour {
 	void Start () {
 		
 		anim = gameObject.GetComponent<Animator>();
-		HealthScript script = GetComponent<HealthScript>();
 		
 	}
 	

@@ -35,9 +35,7 @@ public class ZombieScript : MonoBehaviour {
 		// The death sound plays from the object named "shootloc", looked up by name once at start.
 		shoot = GameObject.Find("shootloc");
 		isStuck = false;
-		bool shouldMoveX = false;
 		sound = GetComponent<AudioSource>();
-		bool isHit = false;
 		// The player is looked up by the name "Player" once at start.
 		player = GameObject.Find("Player");
 		anim = gameObject.GetComponent<Animator>();
