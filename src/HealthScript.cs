@@ -36,7 +36,6 @@ public class HealthScript : MonoBehaviour {
 		// the game.
 		if(health <= 0)
 		{
-			gameObject.GetComponent<MoveScript>();
 			// The score is saved before it is reset so the game-over scene (index 2) can show it.
 			PlayerPrefs.SetInt("Score", MoveScript.score);
 			MoveScript.score = 0;

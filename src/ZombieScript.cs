@@ -227,9 +227,7 @@ public class ZombieScript : MonoBehaviour {
 			if(health == 0)
 			{
 				// if zombie dies it plays a noise, gives player score, and is removed
-				shoot.GetComponent<AudioSource>();
 				shoot.audio.Play();
-				player.GetComponent<MoveScript>();
 				// Each kill is worth 100 points.
 				MoveScript.score += 100;
 				Destroy(gameObject);
